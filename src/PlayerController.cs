@@ -79,7 +79,7 @@ public class PlayerController : MonoBehaviour
          Vector3 dir = hedefNokta - currentPoint;
          dir = dir.normalized;
          Vector2 xdir = new Vector2(dir.x, dir.z);
-         // Angle of the XZ heading measured from forward; for a heading of (1, 0) it gives -90
+         // Angle of the XZ heading measured from forward; for a heading of (1, 0) it gives 90
          // degrees.
          float angle = Vector2.SignedAngle(xdir, Vector2.up);
          lookDirection = dir;
