@@ -39,8 +39,8 @@ public class GameController : MonoBehaviour
         for (int i = 0; i < remaining.Length; i++) {
             UIController.instance.SetRemainingCountText(remaining[i], i + 1);
         }
-        ThemeController.instance.ChooseRandomThemeForOneLevel(currentLevel);
-        ThemeController.instance.ChooseRandomLevelBG(currentLevel);
+        ThemeController.instance.ChooseThemeForLevel(currentLevel);
+        ThemeController.instance.ChooseLevelBG(currentLevel);
         UIController.instance.SetLevelPoints(remaining.Length);
         UIController.instance.SetLevelStation(1);
         UIController.instance.SetLevelText(currentLevel);

@@ -28,10 +28,10 @@ public class ThemeController : MonoBehaviour
     }
 
     /// <summary>
-    /// Cycles themes by level number rather than at random; with 4 themes, level 6 uses theme 2. An
+    /// Cycles themes by level number; with 4 themes, level 6 uses theme 2. An
     /// empty list throws on the modulo.
     /// </summary>
-    public void ChooseRandomThemeForOneLevel(int currentLevel) {
+    public void ChooseThemeForLevel(int currentLevel) {
         selectedTheme = themes[currentLevel % themes.Count];
         // Shared material assets are recoloured, so every object using them changes at once.
         towerMat1.color = selectedTheme.towerColor1;
@@ -43,7 +43,7 @@ public class ThemeController : MonoBehaviour
     /// <summary>
     /// Same cycling as themes; the background list must not be empty.
     /// </summary>
-    public void ChooseRandomLevelBG(int currentLevel) {
+    public void ChooseLevelBG(int currentLevel) {
         bg.sprite = bgs[currentLevel % bgs.Count];
     }
 }
