@@ -76,17 +76,15 @@ public class PlayerController : MonoBehaviour
 
       transform.DOMove(currentPoint, 1f)
       .OnComplete(() => {
-         Vector3 dir = hedefNokta - currentPoint;
-         dir = dir.normalized;
-         Vector2 xdir = new Vector2(dir.x, dir.z);
+         Vector3 dir = (hedefNokta - currentPoint).normalized;
          // Angle of the XZ heading measured from forward; for a heading of (1, 0) it gives 90
          // degrees.
-         float angle = Vector2.SignedAngle(xdir, Vector2.up);
+         float angle = Vector2.SignedAngle(new Vector2(dir.x, dir.z), Vector2.up);
          lookDirection = dir;
          transform.DORotate(new Vector3(-90, angle, 0), 0.3f, RotateMode.Fast)
          .OnComplete(() => {
             // Stays back from the target by the same gap the player had to point1 at start.
-            transform.DOMove(hedefNokta - dir.normalized * distance, 1).OnComplete(() => {
+            transform.DOMove(hedefNokta - dir * distance, 1).OnComplete(() => {
                GameController.instance.PlayerReachedPoint();
             });
          });
