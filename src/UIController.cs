@@ -134,8 +134,8 @@ public class UIController : MonoBehaviour
         }
     }
 
-    public void SetLevelText(int count) {
-        levelText.text = "Level " + count;
+    public void SetLevelText(int level) {
+        levelText.text = "Level " + level;
     }
     /// <summary>
     /// Station values outside 1 to 3 are ignored.
