@@ -42,7 +42,7 @@ public class GameController : MonoBehaviour
         ThemeController.instance.ChooseThemeForLevel(currentLevel);
         ThemeController.instance.ChooseLevelBG(currentLevel);
         UIController.instance.SetLevelPoints(remaining.Length);
-        UIController.instance.SetLevelStation(1);
+        UIController.instance.SetLevelStation(currentStation);
         UIController.instance.SetLevelText(currentLevel);
     }
 
